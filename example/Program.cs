@@ -59,6 +59,11 @@ public class Program
 
 	static void PrintTable()
 	{
+		if( !EventTable.IsLoaded() )
+		{
+			Console.WriteLine( "events not loaded" );
+			return;
+		}
 		Console.Write( "events " + EventTable.GetEventDataCount() + ":" );
 		for( int i = 0; i < EventTable.GetEventDataCount(); i++ )
 			Console.Write( " " + EventTable.GetEventDataAt( i ).id );

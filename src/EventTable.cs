@@ -174,6 +174,8 @@ public class EventTable : GameBaseTable
 			catch
 			{
 				FrameworkUtility.Log("[Error] Event Table Load");
+				error = true;
+				return;
 			}
 			finally
 			{
@@ -181,8 +183,7 @@ public class EventTable : GameBaseTable
 				stream.Close();
 			}
 			
-			// Set even when a row fails to parse, so the table can be marked loaded while holding
-			// only the rows read before the failure.
+			// Reached only when every row was read; a row that fails returns above with error set.
 			loaded = true;
 		}
 		else

@@ -61,12 +61,11 @@ public class EventTableTests
 	}
 
 	[Fact]
-	public void KeepsTheRowsBeforeABadRow()
+	public void IsNotLoadedWithABadRow()
 	{
 		Download( "event_en.unity3d", "1\nx\n3\n" );
 		EventTable.Reload();
-		Assert.True( EventTable.IsLoaded() );
-		Assert.Equal( 1, EventTable.GetEventDataCount() );
+		Assert.False( EventTable.IsLoaded() );
 	}
 
 	[Fact]
