@@ -138,11 +138,8 @@ public class EventTable : GameBaseTable
 		instance.firstLoad = false;
 		instance.loaded    = false;
 		
-		// callback
-		TableAssetLoaderDelegate callback = new TableAssetLoaderDelegate( instance.callbackLoadFinished );
-		
 		// コピーして使うことになっているので
-		TableAssetLoader.LoadWithCopy( instance.tableName, callback  );
+		TableAssetLoader.LoadWithCopy( instance.tableName, instance.callbackLoadFinished );
 	}
 
 	// json load時コールバック
@@ -199,8 +196,7 @@ public class EventTable : GameBaseTable
 		string fileName;
 		
 		// 日本語と英語。
-		int LanguageSetting = GameMainData.GetLanguageID();
-		switch(LanguageSetting)
+		switch(GameMainData.GetLanguageID())
 		{
 		// Only language 0 selects the jp bundle; any other id uses en.
 		case 0 : fileName = "event_jp.unity3d";break;
